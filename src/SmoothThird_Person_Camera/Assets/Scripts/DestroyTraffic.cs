@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class DestroyTraffic : MonoBehaviour
+{
+	public Transform player;
+	float distP;
+	public float distanceFromPlayer = 20;
+
+	// Use this for initialization
+	void Start ()
+	{
+		player = GameObject.Find ("DistanceCalculator").transform;
+	}
+
+
+	void FixedUpdate ()
+	{
+		if (player != null) {
+						distP = Vector3.Distance (transform.position, player.transform.position);
+				}
+
+				if (distP < distanceFromPlayer) {
+					Destroy(this.gameObject);
+					LaneWiseSpawnTraffic.NoOfVehiclesOnRoad--;
+				}
+	}
+}
