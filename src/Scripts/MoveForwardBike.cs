@@ -105,6 +105,7 @@ public class MoveForwardBike : MonoBehaviour {
 		once = false;
 		isrunning = false;
 		isdeath = false;
+		ScoreCounter = 0;
 		temp = 0.009f;
 		isBreakApplied = false;
 		speedIncrement = false;

@@ -95,6 +95,13 @@ public class AITrafficMoveSelf : MonoBehaviour
 		
 	}
 
+	void SpeedUpValueChange ()
+	{
+		PowerUp1_Effects[0].SetActive(false);
+		PowerUp1_Effects[1].SetActive(false);
+		PowerUp1_Effects[2].SetActive(false);
+	}
+
 	void EnableScoreText ()
 	{
 		textScore.SetActive (true);
