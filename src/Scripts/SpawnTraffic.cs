@@ -8,7 +8,7 @@ public class SpawnTraffic : MonoBehaviour
 		private Vector3 RightRay;	
 		public int TotalTraffic;	
 		public int VehiclesIn ;	
-		public static int NoOfVehiclesOnRoad ;	
+		public static int NoOfVehiclesOnRoad { get { return LaneWiseSpawnTraffic.NoOfVehiclesOnRoad; } set { LaneWiseSpawnTraffic.NoOfVehiclesOnRoad = value; } }
 		public static int NoOfVehiclesOnRoadenemy ;	
 		
 		private float GapBetweenCars = 100f;			

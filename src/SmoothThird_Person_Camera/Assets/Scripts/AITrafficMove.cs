@@ -35,6 +35,7 @@ public class AITrafficMove : MonoBehaviour
 		Single = true;
 
 		player = GameObject.FindWithTag ("playerFatGuy").transform;
+		Invoke ("AutoChangeLane", AutoChangeLaneTime);
 	}
 
 	public void Disable_Me ()
