@@ -386,10 +386,8 @@ namespace UnityEngine
 		{
 			foreach (var g in doomed) {
 				g.transform.parent = null;
-				foreach (var t in g.transform.Descendants ()) {
-					t.gameObject.destroyed = true;
-					objects.Remove (t.gameObject);
-				}
+				foreach (var t in g.transform.Descendants ())
+					Gone (t.gameObject);
 			}
 			doomed.Clear ();
 			timers.RemoveAll (t => t.owner.gameObject.destroyed);
@@ -397,9 +395,8 @@ namespace UnityEngine
 				return;
 			level = pending;
 			pending = -1;
-			foreach (var g in objects)
-				g.destroyed = true;
-			objects.Clear ();
+			foreach (var g in objects.ToList ())
+				Gone (g);
 			timers.Clear ();
 			contacts.Clear ();
 			building = true;
@@ -410,6 +407,14 @@ namespace UnityEngine
 					foreach (var c in g.components.ToList ())
 						Wake (c);
 			StartAll ();
+		}
+
+		static void Gone (GameObject g)
+		{
+			g.destroyed = true;
+			objects.Remove (g);
+			foreach (var b in g.components.OfType<MonoBehaviour> ().Where (b => b.awoken))
+				Call (b, "OnDestroy", true);
 		}
 
 		static List<MonoBehaviour> Live ()

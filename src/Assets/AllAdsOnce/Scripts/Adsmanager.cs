@@ -132,7 +132,13 @@ public class Adsmanager : MonoBehaviour
         instance.ShowBannerAds();
 
         rewardBasedVideoAd = RewardBasedVideoAd.Instance;
+        rewardBasedVideoAd.OnAdRewarded += HandleRewardBasedVideoRewarded;
         this.LoadRewardBasedAd();
+    }
+
+    void OnDestroy()
+    {
+        rewardBasedVideoAd.OnAdRewarded -= HandleRewardBasedVideoRewarded;
     }
 
     private void LoadRewardBasedAd()
