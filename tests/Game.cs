@@ -37,7 +37,7 @@ public abstract class Game
 
 	protected static T Get<T> ()
 	{
-		return Engine.objects.SelectMany (g => g.GetComponents<T> ()).First ();
+		return Engine.objects.SelectMany (g => g.GetComponents<T> ()).FirstOrDefault ();
 	}
 
 	protected static string Label (string name)
@@ -55,8 +55,7 @@ public abstract class Game
 	{
 		Do ("click MenuScript.StartLevel " + scene);
 		rider = GameObject.FindWithTag ("playerFatGuy");
-		var lanes = Engine.objects.SelectMany (g => g.GetComponents<LaneWiseSpawnTraffic> ()).FirstOrDefault ();
-		car = lanes != null ? lanes.trafficprefabsLane1[0] : Get<SpawnTraffic> ().trafficprefabs[0];
+		car = Get<LaneWiseSpawnTraffic> ()?.trafficprefabsLane1[0] ?? Get<SpawnTraffic> ().trafficprefabs[0];
 		pickups = Get<SpawanObjectsRandomly> ().spawnObjects;
 		if (quiet)
 			foreach (var name in new[] { "TrafficSpawner", "ObjectSpawner", "CoinSpawner" })

@@ -209,7 +209,7 @@ public class RideTests : Game
 			var before = Get<GameController> ();
 			Do ("click GameController." + click);
 			Assert.Equal (scene, Application.loadedLevelName);
-			Assert.Equal (anew, before != Engine.objects.SelectMany (g => g.GetComponents<GameController> ()).FirstOrDefault ());
+			Assert.Equal (anew, before != Get<GameController> ());
 		}
 		Assert.Equal (2, Pref ("CurrentSceneSaved"));
 		Do ("click MenuScript.StartLevel GameScene", "click GameController.ExitApplication");

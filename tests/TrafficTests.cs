@@ -116,6 +116,6 @@ public class TrafficTests : Game
 		Do ("wait 10");
 		Assert.Equal (40, Obj ("RoadPiece1").transform.position.z, 1);
 		Assert.Equal (260.6, Obj ("Terrain1").transform.position.z, 1);
-		Assert.Single (Engine.objects.Where (g => g.name == "Coin(Clone)"));
+		Assert.Single (Engine.objects, g => g.name == "Coin(Clone)");
 	}
 }
