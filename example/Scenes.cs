@@ -41,7 +41,7 @@ public static class Scenes
 
 	static AudioClip Clip (string name)
 	{
-		return new AudioClip { name = name, length = 1 };
+		return new AudioClip { name = name };
 	}
 
 	static void Menu ()
