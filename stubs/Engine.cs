@@ -402,10 +402,8 @@ namespace UnityEngine
 			building = true;
 			scenes[level].build ();
 			building = false;
-			foreach (var g in objects.ToList ())
-				if (g.activeInHierarchy)
-					foreach (var c in g.components.ToList ())
-						Wake (c);
+			foreach (var g in objects.Where (g => g.transform.parent == null).ToList ())
+				Wake (g);
 			StartAll ();
 		}
 
