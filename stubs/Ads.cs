@@ -12,10 +12,13 @@ namespace admob
 
 	public enum AdPosition { TOP_CENTER }
 
+	public delegate void AdmobEventHandler (string eventName, string msg);
+
 	public class Admob
 	{
 		internal static Admob instance;
 		public bool interstitialReady, rewardedVideoReady;
+		public event AdmobEventHandler rewardedVideoEventHandler;
 
 		public static Admob Instance ()
 		{
@@ -66,6 +69,8 @@ namespace admob
 		public void showRewardedVideo ()
 		{
 			Debug.Log ("[ads] admob video asked for" + (rewardedVideoReady ? ": watched to the end" : ": none ready"));
+			if (rewardedVideoReady)
+				rewardedVideoEventHandler?.Invoke ("onRewarded", "video");
 			rewardedVideoReady = false;
 		}
 	}

@@ -118,20 +118,22 @@ public class MenuTests : Game
 	{
 		Do ("click MenuScript.StartLevel " + Store);
 		RewardBasedVideoAd.Instance.loaded = true;
+		Admob.Instance ().rewardedVideoReady = true;
 		Do ("click Adsmanager.ShowRewardVideo");
 		Assert.Equal (500, Pref ("Total_Cash"));
+		Assert.DoesNotContain ("admob video asked for", Log);
+		Assert.DoesNotContain ("interstitial asked for", Log);
+		Do ("click Adsmanager.ShowRewardVideo");
+		Assert.Contains ("[ads] admob video asked for: watched to the end", Log);
+		Assert.Equal (1000, Pref ("Total_Cash"));
+		Advertisement.ready.Add ("rewardedVideo");
+		Do ("click Adsmanager.ShowRewardVideo");
+		Assert.Equal (1500, Pref ("Total_Cash"));
+		Do ("click Adsmanager.ShowRewardVideo");
+		Assert.Equal (1500, Pref ("Total_Cash"));
+		Assert.Contains ("Loading Reward Video", Log);
 		Assert.True (Shown ("Message"));
 		Do ("wait 7.1");
 		Assert.False (Shown ("Message"));
-		Admob.Instance ().rewardedVideoReady = true;
-		Do ("click Adsmanager.ShowRewardVideo");
-		Assert.Contains ("[ads] admob video asked for: watched to the end", Log);
-		Assert.Equal (500, Pref ("Total_Cash"));
-		Advertisement.ready.Add ("rewardedVideo");
-		Do ("click Adsmanager.ShowRewardVideo");
-		Assert.Equal (1000, Pref ("Total_Cash"));
-		Do ("click Adsmanager.ShowRewardVideo");
-		Assert.Equal (1000, Pref ("Total_Cash"));
-		Assert.Contains ("Loading Reward Video", Log);
 	}
 }

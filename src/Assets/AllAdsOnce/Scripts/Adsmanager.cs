@@ -26,6 +26,8 @@ public class Adsmanager : MonoBehaviour
     public string rewardedVideoID = "YOUR_REWARDED_VIDEO_AD_UNIT_ID";
     private void OnRewardVideoEvent(string eventName,string msg) {
         Debug.Log ("Inside OnRewardVideoEvent method with name: "+ eventName + " and msg: "+ msg);
+        if (eventName == "onRewarded")
+            PlayerPrefs.SetInt("Total_Cash", PlayerPrefs.GetInt("Total_Cash") + 500);
     }
     public void ShowBannerAds()
     {
@@ -75,9 +77,12 @@ public class Adsmanager : MonoBehaviour
 
     public void ShowRewardVideo()
     {
+        bool googleLoaded = rewardBasedVideoAd.IsLoaded();
         ShowRewardBasedAd();
         
         Debug.Log("Inside ShowRewardVideo Method.");
+        if (googleLoaded)
+            return;
         if (Admob.Instance().isRewardedVideoReady()) {
             Admob.Instance().showRewardedVideo();
             Debug.Log("Showing reward Video");
@@ -133,12 +138,14 @@ public class Adsmanager : MonoBehaviour
 
         rewardBasedVideoAd = RewardBasedVideoAd.Instance;
         rewardBasedVideoAd.OnAdRewarded += HandleRewardBasedVideoRewarded;
+        Admob.Instance().rewardedVideoEventHandler += OnRewardVideoEvent;
         this.LoadRewardBasedAd();
     }
 
     void OnDestroy()
     {
         rewardBasedVideoAd.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        Admob.Instance().rewardedVideoEventHandler -= OnRewardVideoEvent;
     }
 
     private void LoadRewardBasedAd()
