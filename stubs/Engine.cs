@@ -127,6 +127,11 @@ namespace UnityEngine
 			Engine.Resume (this, Engine.Call (this, methodName, true) as IEnumerator);
 		}
 
+		public void StartCoroutine (IEnumerator routine)
+		{
+			Engine.Resume (this, routine);
+		}
+
 		public static void print (object message)
 		{
 			Debug.Log (message);

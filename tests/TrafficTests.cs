@@ -48,6 +48,28 @@ public class TrafficTests : Game
 		Assert.Equal (4, Cars.Length);
 	}
 
+	[Theory]
+	[InlineData ("GameScene")]
+	[InlineData ("GameScene 2")]
+	public void Hidden_hides_the_spawner_again_every_0_2_s_five_times_in_all (string scene)
+	{
+		Ride (scene, false);
+		var body = Obj ("TrafficSpawner").AddComponent<Renderer> ();
+		if (Get<LaneWiseSpawnTraffic> () is { } laneWise)
+			laneWise.Hidden (true, 0);
+		else
+			Get<SpawnTraffic> ().Hidden (true, 0);
+		body.enabled = true;
+		Do ("wait 0.3");
+		Assert.False (body.enabled);
+		body.enabled = true;
+		Do ("wait 0.6");
+		Assert.False (body.enabled);
+		body.enabled = true;
+		Do ("wait 1");
+		Assert.True (body.enabled);
+	}
+
 	[Fact]
 	public void A_car_drives_on_brakes_when_boxed_in_and_is_removed_far_from_the_rider ()
 	{

@@ -88,12 +88,18 @@ GapBetweenCars+=-70f*IncreaseInGap;
             i++;
             if (i<5)
             {
-                Invoke("Hidden (isHidden,i)",0.2f);
+                StartCoroutine(HiddenAgain(isHidden,i));
 
             }
 
 
 
+        }
+
+       System.Collections.IEnumerator HiddenAgain (bool isHidden,int i)
+        {
+            yield return new WaitForSeconds(0.2f);
+            Hidden(isHidden,i);
         }
 
 		private void HideMe(){

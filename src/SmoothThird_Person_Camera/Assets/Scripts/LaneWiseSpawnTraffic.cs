@@ -96,9 +96,15 @@ public class LaneWiseSpawnTraffic : MonoBehaviour
 				i++; //Counter
 				if (i < 5)
 						{
-								Invoke ("Hidden (isHidden,i)", 0.2f);
+								StartCoroutine (HiddenAgain (isHidden, i));
 
 						}
+		}
+
+	System.Collections.IEnumerator HiddenAgain (bool isHidden, int i)
+		{
+				yield return new WaitForSeconds (0.2f);
+				Hidden (isHidden, i);
 		}
 
 	void HideMe()
