@@ -207,9 +207,10 @@ public class RideTests : Game
 			if (Application.loadedLevelName == "MenuScene")
 				Do ("click MenuScript.StartLevel GameScene");
 			var before = Get<GameController> ();
-			Do ("click GameController." + click);
+			Do ("click GameController.pausePress", "click GameController." + click);
 			Assert.Equal (scene, Application.loadedLevelName);
 			Assert.Equal (anew, before != Get<GameController> ());
+			Assert.Equal (anew, !AudioListener.pause);
 		}
 		Assert.Equal (2, Pref ("CurrentSceneSaved"));
 		Do ("click MenuScript.StartLevel GameScene", "click GameController.ExitApplication");

@@ -75,6 +75,7 @@ public class GameController : MonoBehaviour
 
 	public void GoToMenu()
 	{
+		AudioListener.pause = false;
 		Application.LoadLevel("MenuScene");
 	}
 
@@ -97,6 +98,7 @@ public class GameController : MonoBehaviour
 	
 	public void LoadScene()
 	{
+		AudioListener.pause = false;
 		Application.LoadLevel (PlayerPrefs.GetInt("CurrentSceneSaved"));
 		
 	}
@@ -110,6 +112,7 @@ public class GameController : MonoBehaviour
 	public void LoadLevelPause()
 	{
 		pausePanel.SetActive(false);
+		AudioListener.pause = false;
 		Application.LoadLevel (Application.loadedLevel);
 	}
 
@@ -123,19 +126,23 @@ public class GameController : MonoBehaviour
 	}
 	public void LoadLevelFailed()
 	{
+		AudioListener.pause = false;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
 	public void LoadLevelCompleted ()
 	{
+		AudioListener.pause = false;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
 	public void NextLevelCompleted ()
 	{
 		if((Application.loadedLevel + 1) < Application.levelCount)
-		
+		{
+		AudioListener.pause = false;
 		Application.LoadLevel(Application.loadedLevel + 1);
+		}
 	}
 
 	public void MenuLevelCompleted()
