@@ -302,7 +302,7 @@ namespace UnityEngine
 	// The host's side: scenes, frames and the run's state.
 	public static class Engine
 	{
-		public const float frame = 0.02f;
+		public static float frame = 0.02f;
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		public static readonly Dictionary<string, int> prefs = new Dictionary<string, int> ();
 		public static bool quit;
@@ -335,6 +335,7 @@ namespace UnityEngine
 			level = pending = -1;
 			quit = AudioListener.pause = false;
 			time = 0;
+			frame = 0.02f;
 			Time.timeScale = 1;
 			Input.acceleration = Vector3.zero;
 			admob.Admob.instance = null;

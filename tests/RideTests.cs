@@ -27,6 +27,20 @@ public class RideTests : Game
 	}
 
 	[Fact]
+	public void The_score_counts_the_time_played_not_the_frames ()
+	{
+		Ride ();
+		Do ("wait 10");
+		float score = MoveForwardBike.ScoreCounter;
+		Engine.frame = 0.04f;
+		MoveForwardBike.maxWalkSpeed = 30;
+		Do ("click GameController.GoToMenu");
+		Ride ();
+		Do ("wait 10");
+		Assert.InRange (MoveForwardBike.ScoreCounter / score, 0.95f, 1.05f);
+	}
+
+	[Fact]
 	public void Nitro_and_stunts_play_their_clips_and_go_back_to_the_run ()
 	{
 		Ride ();
@@ -111,7 +125,7 @@ public class RideTests : Game
 	{
 		PlayerPrefs.SetInt ("NewHighScore", 5);
 		Ride ();
-		Do ("wait 1");
+		Do ("wait 40");
 		MoveForwardBike.maxWalkSpeed = 60;
 		Near (car, 0, 0);
 		Do ("wait 2.2");

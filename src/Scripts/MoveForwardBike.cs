@@ -375,7 +375,7 @@ public class MoveForwardBike : MonoBehaviour {
 		if (GameController.paused==false) {
 						
 
-						ScoreCounter += distance/2; 
+						ScoreCounter += distance/2 * Time.deltaTime; 
 				}
 
 	}
