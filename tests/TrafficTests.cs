@@ -29,7 +29,7 @@ public class TrafficTests : Game
 		Assert.Equal (new[] { -23f, -20, -17, -13, -10 }, Cars.Select (c => c.transform.position.x).OrderBy (x => x));
 		Assert.All (Cars, c => Assert.True (c.transform.position.z > rider.transform.position.z + 150));
 		Do ("wait 6");
-		Assert.Equal (10, Cars.Length);
+		Assert.Equal (5, Cars.Length);
 		SendAllCarsFarAway ();
 		Do ("wait 3");
 		Assert.Equal (5, Cars.Length);

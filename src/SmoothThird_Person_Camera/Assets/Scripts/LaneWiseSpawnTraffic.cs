@@ -83,7 +83,7 @@ public class LaneWiseSpawnTraffic : MonoBehaviour
             GameObject ff = Instantiate(trafficprefabsLane5[Random.Range(0, trafficprefabsLane5.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
             ff.transform.position = new Vector3(-13, 5, transform.position.z + GapBetweenCars + 10);
 
-            NoOfVehiclesOnRoad += 4;
+            NoOfVehiclesOnRoad += 5;
         }
     }
 	public void Hidden (bool isHidden, int i)
