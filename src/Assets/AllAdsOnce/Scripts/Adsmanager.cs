@@ -116,7 +116,7 @@ public class Adsmanager : MonoBehaviour
 
     void Awake()
     {
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         instance = this;
         Admob.Instance().initAdmob(bannerID,videoID);
         Admob.Instance().loadRewardedVideo(rewardedVideoID);
