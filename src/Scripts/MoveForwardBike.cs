@@ -41,7 +41,7 @@ public class MoveForwardBike : MonoBehaviour {
 	public  static bool isdeath = false;
 	public Transform player;
 	public GameObject obj;
-	float temp;
+	float breathDrain;
 	public Image timecicrleimage;
 	public Image timecicrleimage1;
 	public GameObject HighSpeedTime;
@@ -96,9 +96,7 @@ public class MoveForwardBike : MonoBehaviour {
 
 
 	void Start () {
-		int Temp1;
-		Temp1= PlayerPrefs.GetInt ("Total_Cash");
-		gameScoreCoin.text = Temp1.ToString();
+		gameScoreCoin.text = PlayerPrefs.GetInt ("Total_Cash").ToString();
 
 		CrossTrafficPlayer.closeOvertake = 0;
 		hit = false;
@@ -106,7 +104,7 @@ public class MoveForwardBike : MonoBehaviour {
 		isrunning = false;
 		isdeath = false;
 		ScoreCounter = 0;
-		temp = 0.009f;
+		breathDrain = 0.009f;
 		isBreakApplied = false;
 		speedIncrement = false;
 		Nitro = false;
@@ -122,14 +120,14 @@ public class MoveForwardBike : MonoBehaviour {
 	void Update () {
 		if (breath == true) {
 			if (timecicrleimage.GetComponent<Image> ().fillAmount != 0) {
-				timecicrleimage.GetComponent<Image>().fillAmount -= temp ;
+				timecicrleimage.GetComponent<Image>().fillAmount -= breathDrain ;
 			}
 			if (timecicrleimage.GetComponent<Image> ().fillAmount == 0) {
 				breath = false;
 				timecicrleimage.GetComponent<Image> ().fillAmount = 1;
 			}
 			if (timecicrleimage1.GetComponent<Image> ().fillAmount != 0) {
-				timecicrleimage1.GetComponent<Image>().fillAmount -= temp ;
+				timecicrleimage1.GetComponent<Image>().fillAmount -= breathDrain ;
 			}
 			if (timecicrleimage1.GetComponent<Image> ().fillAmount == 0) {
 				breath = false;
@@ -307,11 +305,10 @@ public class MoveForwardBike : MonoBehaviour {
 		lblHighSpeedCoin.text = ((int)maxSpeedTime*5).ToString();
 		lblTotalDistance.text = ((int)(distance*10)).ToString("f1");
 		lblDistanceCoin.text = (distance).ToString("f1")+"KM";
-		totalcoins = ((int)ScoreCounter/10) + ((int)CrossTrafficPlayer.closeOvertake*20) + ((int)(distance*10))+((int)maxSpeedTime*5);
+		totalcoins = ((int)ScoreCounter/10) + (CrossTrafficPlayer.closeOvertake*20) + ((int)(distance*10))+((int)maxSpeedTime*5);
 		lblTotal.text = totalcoins.ToString();
 
-		int tempcoins = PlayerPrefs.GetInt ("Total_Cash");
-		totalcoins = totalcoins + tempcoins;
+		totalcoins = totalcoins + PlayerPrefs.GetInt ("Total_Cash");
 		PlayerPrefs.SetInt ("Total_Cash",totalcoins);
 		gameScoreCoin.text = totalcoins.ToString();
 

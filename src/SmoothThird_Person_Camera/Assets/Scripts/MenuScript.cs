@@ -19,7 +19,7 @@ public class MenuScript : MonoBehaviour
 	public GameObject btnSetting;
     private bool breath;
     public Image timecicrleimage;
-    private float temp;
+    private float breathDrain;
 
     public void Awake()
     {
@@ -30,7 +30,7 @@ public class MenuScript : MonoBehaviour
     void Start()
     {
 
-        temp = 0.009f;
+        breathDrain = 0.009f;
     }
 
 	// Update is called once per frame
@@ -48,7 +48,7 @@ public class MenuScript : MonoBehaviour
         {
             if (timecicrleimage.GetComponent<Image>().fillAmount != 0.0f)
             {
-                timecicrleimage.GetComponent<Image>().fillAmount -= temp;
+                timecicrleimage.GetComponent<Image>().fillAmount -= breathDrain;
 
             }
             if (timecicrleimage.GetComponent<Image>().fillAmount == 0.0f)
