@@ -52,22 +52,22 @@ GapBetweenCars+=-70f*IncreaseInGap;
 					
 						if (NoOfVehiclesOnRoad < TotalTraffic) {
 				
-								GameObject pos = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
+								GameObject car = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
 					
 					
 					
-								pos.transform.position = new Vector3 (-18f, 5f, transform.position.z + GapBetweenCars + 50f);
+								car.transform.position = new Vector3 (-18f, 5f, transform.position.z + GapBetweenCars + 50f);
 					
-								pos = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
-								pos.transform.position = new Vector3 (-22f, 5f, transform.position.z + GapBetweenCars );
+								car = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
+								car.transform.position = new Vector3 (-22f, 5f, transform.position.z + GapBetweenCars );
 					
 					
-								pos = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
-								pos.transform.position = new Vector3 (-14f, 5f, transform.position.z + GapBetweenCars );
+								car = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
+								car.transform.position = new Vector3 (-14f, 5f, transform.position.z + GapBetweenCars );
 
 
-								pos = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
-								pos.transform.position = new Vector3 (-10f, 5f, transform.position.z + GapBetweenCars + 100f);
+								car = Instantiate (trafficprefabs [Random.Range (0, trafficprefabs.Length)].gameObject, transform.position, Quaternion.identity)as GameObject;
+								car.transform.position = new Vector3 (-10f, 5f, transform.position.z + GapBetweenCars + 100f);
 
 								NoOfVehiclesOnRoad += 4;
 

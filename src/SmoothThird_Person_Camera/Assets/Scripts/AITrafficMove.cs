@@ -180,23 +180,23 @@ public class AITrafficMove : MonoBehaviour
 		ForwardRayCast = transform.TransformDirection (RayCastDirection);
 	
 	
-		Quaternion leftrotation = Quaternion.AngleAxis (-60, new Vector3 (0, 1, 0));
-		LeftRay = leftrotation * ForwardRayCast;
+		Quaternion rotation = Quaternion.AngleAxis (-60, new Vector3 (0, 1, 0));
+		LeftRay = rotation * ForwardRayCast;
 	
-		leftrotation = Quaternion.AngleAxis (-45, new Vector3 (0, 1, 0));
-		RightRay = leftrotation * ForwardRayCast;
+		rotation = Quaternion.AngleAxis (-45, new Vector3 (0, 1, 0));
+		RightRay = rotation * ForwardRayCast;
 	
-		leftrotation = Quaternion.AngleAxis (-25, new Vector3 (0, 1, 0));
-		LeftRay5 = leftrotation * ForwardRayCast;
+		rotation = Quaternion.AngleAxis (-25, new Vector3 (0, 1, 0));
+		LeftRay5 = rotation * ForwardRayCast;
 	
-		leftrotation = Quaternion.AngleAxis (25, new Vector3 (0, 1, 0));
-		RightRay5 = leftrotation * ForwardRayCast;
+		rotation = Quaternion.AngleAxis (25, new Vector3 (0, 1, 0));
+		RightRay5 = rotation * ForwardRayCast;
 	
-		leftrotation = Quaternion.AngleAxis (45, new Vector3 (0, 1, 0));
-		LeftRay10 = leftrotation * ForwardRayCast;
+		rotation = Quaternion.AngleAxis (45, new Vector3 (0, 1, 0));
+		LeftRay10 = rotation * ForwardRayCast;
 	
-		leftrotation = Quaternion.AngleAxis (60, new Vector3 (0, 1, 0));
-		RightRay10 = leftrotation * ForwardRayCast;
+		rotation = Quaternion.AngleAxis (60, new Vector3 (0, 1, 0));
+		RightRay10 = rotation * ForwardRayCast;
 
 		Debug.DrawRay (FrontRaycast, ForwardRayCast * 7, Color.yellow);
 		Debug.DrawRay (FrontRaycast, LeftRay * 9, Color.yellow);

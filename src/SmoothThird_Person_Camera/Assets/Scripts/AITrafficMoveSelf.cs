@@ -119,8 +119,8 @@ public class AITrafficMoveSelf : MonoBehaviour
 		}
 		if (other.gameObject.tag == "PowerUp2") 
 		{
-		GameObject fb = Instantiate (ShieldVehicle, transform.position, Quaternion.identity)as GameObject;
-			fb.transform.position = new Vector3(this.transform.position.x ,0, this.transform.position.z + 20);
+		GameObject shield = Instantiate (ShieldVehicle, transform.position, Quaternion.identity)as GameObject;
+			shield.transform.position = new Vector3(this.transform.position.x ,0, this.transform.position.z + 20);
 			Destroy (other.gameObject);
 		}
 			if (other.gameObject.tag == "Traffic")

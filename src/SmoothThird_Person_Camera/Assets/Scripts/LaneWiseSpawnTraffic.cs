@@ -68,20 +68,20 @@ public class LaneWiseSpawnTraffic : MonoBehaviour
 
         if (NoOfVehiclesOnRoad < TotalTraffic)
         {
-            GameObject fb = Instantiate(trafficprefabsLane1[Random.Range(0, trafficprefabsLane1.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
-            fb.transform.position = new Vector3(-20, 5, transform.position.z + GapBetweenCars + 50);
+            GameObject carLane1 = Instantiate(trafficprefabsLane1[Random.Range(0, trafficprefabsLane1.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
+            carLane1.transform.position = new Vector3(-20, 5, transform.position.z + GapBetweenCars + 50);
 
-            GameObject fc = Instantiate(trafficprefabsLane2[Random.Range(0, trafficprefabsLane2.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
-            fc.transform.position = new Vector3(-23, 5, transform.position.z + GapBetweenCars);
+            GameObject carLane2 = Instantiate(trafficprefabsLane2[Random.Range(0, trafficprefabsLane2.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
+            carLane2.transform.position = new Vector3(-23, 5, transform.position.z + GapBetweenCars);
 
-            GameObject fd = Instantiate(trafficprefabsLane3[Random.Range(0, trafficprefabsLane3.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
-            fd.transform.position = new Vector3(-17, 5, transform.position.z + GapBetweenCars + 20);
+            GameObject carLane3 = Instantiate(trafficprefabsLane3[Random.Range(0, trafficprefabsLane3.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
+            carLane3.transform.position = new Vector3(-17, 5, transform.position.z + GapBetweenCars + 20);
 
-            GameObject fe = Instantiate(trafficprefabsLane4[Random.Range(0, trafficprefabsLane4.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
-            fe.transform.position = new Vector3(-10, 5, transform.position.z + GapBetweenCars + 50);
+            GameObject carLane4 = Instantiate(trafficprefabsLane4[Random.Range(0, trafficprefabsLane4.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
+            carLane4.transform.position = new Vector3(-10, 5, transform.position.z + GapBetweenCars + 50);
 
-            GameObject ff = Instantiate(trafficprefabsLane5[Random.Range(0, trafficprefabsLane5.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
-            ff.transform.position = new Vector3(-13, 5, transform.position.z + GapBetweenCars + 10);
+            GameObject carLane5 = Instantiate(trafficprefabsLane5[Random.Range(0, trafficprefabsLane5.Length)].gameObject, transform.position, Quaternion.identity) as GameObject;
+            carLane5.transform.position = new Vector3(-13, 5, transform.position.z + GapBetweenCars + 10);
 
             NoOfVehiclesOnRoad += 5;
         }
